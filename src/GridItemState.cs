@@ -1,0 +1,9 @@
+/// <summary>
+/// In the order of ItemsGridObject.stateObjects.
+/// </summary>
+public enum GridItemState {
+	LOCKED,
+	LOCKED_SELECTED,
+	UNLOCKED,
+	UNLOCKED_SELECTED
+}
