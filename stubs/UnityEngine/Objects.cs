@@ -142,17 +142,24 @@ namespace UnityEngine
 			return component;
 		}
 
+		public T[] GetComponents<T>()
+		{
+			List<T> found = new List<T>();
+			foreach (Component component in components)
+			{
+				if (component is T match)
+				{
+					found.Add(match);
+				}
+			}
+			return found.ToArray();
+		}
+
 		/// <summary>The first component of type T or of a subclass of it.</summary>
 		public T GetComponent<T>()
 		{
-			foreach (Component component in components)
-			{
-				if (component is T found)
-				{
-					return found;
-				}
-			}
-			return default;
+			T[] found = GetComponents<T>();
+			return found.Length > 0 ? found[0] : default;
 		}
 	}
 
