@@ -168,6 +168,13 @@ public static class Scene
 				number.bottomPlate = add<Plate>("Bottom", number.transform, 0, -0.25f);
 			}
 		}
+		ZegarHandlerCycleAnimation clock = add<ZegarHandlerCycleAnimation>("Clock", counter.transform);
+		clock.gameObject.AddComponent<AudioSource>();
+		clock.clp = new AudioClip { name = "tick" };
+		clock.sprite = sprite("ClockSprite", clock.transform, 2);
+		clock.animationIndex = 1;
+		clock.deactivateOnStart = true;
+		counter.handlers = new ZegarHandler[] { clock };
 		return counter;
 	}
 

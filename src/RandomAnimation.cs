@@ -30,8 +30,8 @@ public class RandomAnimation : MonoBehaviour {
 			{
 				lastTime = Time.time;
 				setTimeout();
-				// Random.value can equal 1, which would index one past the end.
-				int rnd = (int)(Random.value * sprites.Length);
+				// Random.value can equal 1, so the index wraps to stay inside the array.
+				int rnd = (int)(Random.value * sprites.Length)%sprites.Length;
 				// Avoids playing the same sprite twice in a row; with one sprite the modulo gives
 				// the same index anyway. An empty array throws.
 				if (rnd == lastInd)

@@ -3,6 +3,8 @@ using UnityEngine;
 public class ScoreCounter : MonoBehaviour {
 
 	public ScoreGUI[] scores;
+
+	public ZegarHandler[] handlers;
 	
 
 	public void showScore (int score) {
@@ -21,6 +23,10 @@ public class ScoreCounter : MonoBehaviour {
 		for (int i=num.Length;i < scores.Length;i++)
 		{
 			scores[i].showNumber(0);
+		}
+		for (int i=0;i<handlers.Length;i++)
+		{
+			handlers[i].handleScore(score);
 		}
 	}
 	

@@ -186,7 +186,7 @@ public class ScrollableGridTab : ScrollableShopTab
 		gameEngine.playClick();
 	}
 	
-	public virtual void scrollRight()
+	public override void scrollRight()
 	{
 		int selectedIndex = shopItems.IndexOf(focusedElement);
 		int focusedColumn = ((ItemsGridObject)focusedElement).getColumn();

@@ -112,9 +112,9 @@ public class ShopTab : MonoBehaviour
 		}
 
 		Debug.Log("Randoming from: "+prefs.Count);
-		// Random.value can return 1, which would index prefs.Count. This also throws if no ids
-		// match.
-		int rand = (int)(Random.value*prefs.Count);
+		// Random.value can return 1, so the index wraps to stay inside prefs. This throws if no
+		// ids match.
+		int rand = (int)(Random.value*prefs.Count)%prefs.Count;
 		return prefs[rand];
 	}
 	

@@ -46,9 +46,7 @@ public class ZegarHandlerCycleAnimation : ZegarHandler {
 			// is never reached. With 2 and 5 the result is 2, 3 or 4.
 			int animLoop = (int)(Random.value * (maxAnims - minAnims) + minAnims);
 
-			// Only the first texture animation gets the loop count, even when animationIndex
-			// selects a different one.
-			sprite.textureAnimations[0].loopCycles = animLoop;
+			sprite.textureAnimations[animationIndex].loopCycles = animLoop;
 			sprite.PlayAnim(animationIndex);
 
 			if (clp != null && src != null) {

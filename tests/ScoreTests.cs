@@ -1,38 +1,39 @@
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class ScoreTests
+public class ScoreTests : SceneTest
 {
-	[Fact]
-	public void updateScoreFlipsTheChangedDigitsOnesFirst()
+	Plate plate(int slot, int number, bool top)
 	{
-		Engine.reset();
-		GUIController gui = new GameObject("GUI").AddComponent<GUIController>();
-		gui.scoreCounter = new GameObject("Score").AddComponent<ScoreCounter>();
-		gui.scoreCounter.scores = new ScoreGUI[3];
-		for (int i = 0; i < 3; i++)
-		{
-			ScoreGUI digit = gui.scoreCounter.scores[i] = new GameObject("Digit").AddComponent<ScoreGUI>();
-			digit.numbers = new SingleNumber[10];
-			for (int n = 0; n < 10; n++)
-			{
-				SingleNumber number = digit.numbers[n] = new GameObject("N").AddComponent<SingleNumber>();
-				number.topPlate = new GameObject("Top").AddComponent<Plate>();
-				number.bottomPlate = new GameObject("Bottom").AddComponent<Plate>();
-			}
-		}
-		Engine.frame();
+		SingleNumber digit = gui.scoreCounter.scores[slot].numbers[number];
+		return top ? digit.topPlate : digit.bottomPlate;
+	}
+
+	[Fact]
+	public void updateScoreFlipsEachChangedDigitOnesFirst()
+	{
 		gui.updateScore(47);
 		Engine.frame();
-		SingleNumber seven = gui.scoreCounter.scores[0].numbers[7], four = gui.scoreCounter.scores[1].numbers[4];
-		Assert.Equal(1, seven.topPlate.transform.localScale.y);
-		Assert.Equal(0, seven.bottomPlate.transform.localScale.y);
-		Engine.run(0.5f);
-		Assert.Equal(1, seven.bottomPlate.transform.localScale.y);
-		Assert.Equal(1, four.bottomPlate.transform.localScale.y);
-		Assert.Equal(0, gui.scoreCounter.scores[0].numbers[0].topPlate.transform.localScale.y);
-		Assert.Equal(1, gui.scoreCounter.scores[2].numbers[0].topPlate.transform.localScale.y);
+		Assert.Equal(1, plate(0, 7, true).transform.localScale.y);
+		Assert.Equal(0, plate(0, 7, false).transform.localScale.y);
+		Engine.run(0.3f);
+		Assert.Equal(1, plate(0, 7, false).transform.localScale.y);
+		Assert.Equal(1, plate(1, 4, false).transform.localScale.y);
+		Assert.Equal(0, plate(0, 0, true).transform.localScale.y);
+		Assert.Equal(0, plate(0, 0, false).transform.localScale.y);
+		Assert.Equal(1, plate(2, 0, true).transform.localScale.y);
+	}
+
+	[Fact]
+	public void theClockHandlerAnimatesOnMultiplesOfItsRun()
+	{
+		ZegarHandlerCycleAnimation clock = get<ZegarHandlerCycleAnimation>("Clock");
+		gui.updateScore(7);
+		Assert.False(clock.sprite.gameObject.activeSelf);
+		gui.updateScore(8);
+		Assert.True(clock.sprite.gameObject.activeSelf);
+		Assert.Equal(1, clock.sprite.playingAnim);
+		Assert.InRange(clock.sprite.textureAnimations[1].loopCycles, 2, 4);
+		Assert.True(get<AudioSource>("Clock").isPlaying);
 	}
 }
