@@ -35,13 +35,15 @@ public static class Program
 		switch (words[0])
 		{
 			case "press":
-				Engine.key((KeyCode)argument(words[1], typeof(KeyCode)), true);
-				Engine.frame();
-				Engine.key((KeyCode)argument(words[1], typeof(KeyCode)), false);
-				break;
 			case "hold":
 			case "release":
-				Engine.key((KeyCode)argument(words[1], typeof(KeyCode)), words[0] == "hold");
+				KeyCode key = (KeyCode)argument(words[1], typeof(KeyCode));
+				Engine.key(key, words[0] != "release");
+				if (words[0] == "press")
+				{
+					Engine.frame();
+					Engine.key(key, false);
+				}
 				break;
 			case "pad":
 				Engine.pad(int.Parse(words[1]), true);
@@ -63,10 +65,11 @@ public static class Program
 				if (words.Length > 1)
 				{
 					show(target(words[1]), "");
+					return;
 				}
 				foreach (GameObject obj in Engine.objects)
 				{
-					if (words.Length == 1 && obj.transform.parent == null)
+					if (obj.transform.parent == null)
 					{
 						show(obj, "");
 					}
