@@ -232,7 +232,7 @@ public class ScrollableGridTab : ScrollableShopTab
 			dotInd--;
 		}
 		
-		if(dotInd==totalColumns-1)
+		if(dotInd==totalColumns-2)
 		{
 			dotInd--;
 		}

@@ -119,8 +119,9 @@ public class ScrollableShopTab : ShopTab
 				pressPos = guiCamera.ScreenToWorldPoint(Input.mousePosition);
 				//be aware - it should work :) (depending that the coords for object are local ie. object is relative to the main container)
 				startpos = scrollingContainer.transform.localPosition.x;
-				// A new touch cancels any alignment still in progress.
+				// A new touch cancels any alignment still in progress and starts no drag yet.
 				aligning = false;
+				scrolling = false;
 			}
 			else if(Input.GetMouseButton(0))
 			{

@@ -53,6 +53,9 @@ public class ShopTests : SceneTest
 		Assert.Equal("Hero1", heroes.getFocusedItem().name);
 		lift();
 		Assert.Equal(-1.5f, x("Heroes/Container"));
+		drag(400, 400.4f);
+		Assert.Equal(-1.5f, x("Heroes/Container"));
+		lift();
 		Assert.Equal(1.8f, Scene.find("Hero1").transform.localScale.x);
 		heroes.scrollRight();
 		Assert.Equal("Hero2", heroes.getFocusedItem().name);
@@ -123,6 +126,10 @@ public class ShopTests : SceneTest
 		Assert.False(shown("LeftArrow"));
 		drag(400, 0);
 		Assert.Equal(-3, x("Hats/Container"));
+		lift();
+		Assert.Equal("Hat9", hats.getFocusedItem().name);
+		Assert.Equal("Normal Current", dots());
+		Assert.False(shown("RightArrow"));
 	}
 
 	[Fact]
