@@ -54,8 +54,8 @@ public class GUIController : MonoBehaviour {
 	/// </summary>
 	public void showBlack(float time, float hideTimeout)
 	{
-		StartCoroutine (scheduldedPanelShowHide (blackPanel, time, true));
-		StartCoroutine (scheduldedPanelShowHide (blackPanel, hideTimeout, false));
+		StartCoroutine (scheduledPanelShowHide (blackPanel, time, true));
+		StartCoroutine (scheduledPanelShowHide (blackPanel, hideTimeout, false));
 	}
 
 	public void playJump()
@@ -262,7 +262,7 @@ public class GUIController : MonoBehaviour {
 		scoreCounter.showScore (scr);
 	}
 
-	private IEnumerator scheduldedPanelShowHide(UIPanel pan, float time, bool flag)
+	private IEnumerator scheduledPanelShowHide(UIPanel pan, float time, bool flag)
 	{
 		yield return new WaitForSeconds (time);
 		if (flag)

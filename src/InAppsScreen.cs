@@ -12,7 +12,7 @@ public class InAppsScreen : GameScreen {
 	/// The status view and the product list are mutually exclusive. The close button is set on
 	/// every call, even when the status view is hidden.
 	/// </summary>
-	public void showStatus(bool flag, string text, bool hasCLose = true)
+	public void showStatus(bool flag, string text, bool hasClose = true)
 	{
 		productsObject.SetActive (!flag);
 		statusObject.SetActive (flag);
@@ -20,7 +20,7 @@ public class InAppsScreen : GameScreen {
 		{
 			statusLabel.Text = text;
 		}
-		closeObject.SetActive (hasCLose);
+		closeObject.SetActive (hasClose);
 	}
 
 	public override void show ()
