@@ -35,7 +35,6 @@ public class ScrollableGridTab : ScrollableShopTab
 		// indexes shopItems.
 		totalColumns = items.Length>0?1:0;
 		
-		int srid = 0;
 		for(int i=0;i<items.Length;i++)
 		{	
 			GameObject surfer = (GameObject)Object.Instantiate(itemDataPrefab,pos,Quaternion.identity);
@@ -161,7 +160,6 @@ public class ScrollableGridTab : ScrollableShopTab
 	
 	public override void scrollLeft()
 	{
-		int selectedIndex = shopItems.IndexOf(focusedElement);
 		int focusedColumn = ((ItemsGridObject)focusedElement).getColumn();
 		
 		// Column 0 is never focused by the arrows. Moving left stops at column 1.
@@ -188,7 +186,6 @@ public class ScrollableGridTab : ScrollableShopTab
 	
 	public override void scrollRight()
 	{
-		int selectedIndex = shopItems.IndexOf(focusedElement);
 		int focusedColumn = ((ItemsGridObject)focusedElement).getColumn();
 		
 		// The last focusable column is totalColumns-2, which mirrors the lower bound of 1.

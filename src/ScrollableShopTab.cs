@@ -219,7 +219,7 @@ public class ScrollableShopTab : ShopTab
 		
 	protected void align()
 	{
-		float dist = checkFocus();	
+		checkFocus();
 		scrollToSurfer(focusedElement);
 	}
 	
