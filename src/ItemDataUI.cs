@@ -31,10 +31,10 @@ public class ItemDataUI : MonoBehaviour
 		starsObject.localPosition = new Vector3(-total/2.0f,starsObject.localPosition.y,starsObject.localPosition.z);
 	}
 	
-	public void setData(int stars,int score,ShopScreen shc,ShopItem surf)
+	public void setData(int stars,int score,ShopScreen shc,ShopItem shopItem)
 	{
 		shopScreen = shc;
-		item = surf;
+		item = shopItem;
 		starsValue.Text = ""+stars;
 		scoreLabel.Text = ""+score;
 		positionStars();

@@ -32,9 +32,9 @@ public class ItemsGridObject : ShopUIObject
 	}
 	
 	
-	public override void init(ShopItem surf, bool locki,bool current,ShopScreen sh)
+	public override void init(ShopItem shopItem, bool locki,bool current,ShopScreen sh)
 	{
-		base.init(surf,locki,current,sh);
+		base.init(shopItem,locki,current,sh);
 		
 		setSelected(current);
 	}

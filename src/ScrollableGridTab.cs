@@ -37,21 +37,21 @@ public class ScrollableGridTab : ScrollableShopTab
 		
 		for(int i=0;i<items.Length;i++)
 		{	
-			GameObject surfer = (GameObject)Object.Instantiate(itemDataPrefab,pos,Quaternion.identity);
-			surfer.transform.parent = scrollingContainer;
-			surfer.transform.localPosition = pos;
+			GameObject itemObject = (GameObject)Object.Instantiate(itemDataPrefab,pos,Quaternion.identity);
+			itemObject.transform.parent = scrollingContainer;
+			itemObject.transform.localPosition = pos;
 			
 			pos+=posRow;
 			
-			ItemsGridObject surfObject = surfer.GetComponent<ItemsGridObject>();
+			ItemsGridObject gridObject = itemObject.GetComponent<ItemsGridObject>();
 			bool unlocked = gameEngine.isItemUnlocked(items[i]);
-			surfObject.init(items[i],!unlocked,currentItemId==items[i].itemId,shopScreen);	
+			gridObject.init(items[i],!unlocked,currentItemId==items[i].itemId,shopScreen);	
 			
-			shopItems.Add(surfObject);
+			shopItems.Add(gridObject);
 			
 			// The column is global across pages: the local column plus page times pageWidth.
 			// Scrolling and the dots rely on this value.
-			surfObject.setLocation(row,column+page*pageWidth,page);
+			gridObject.setLocation(row,column+page*pageWidth,page);
 			ids.Add(items[i].itemId);
 			
 			row++;
@@ -100,7 +100,7 @@ public class ScrollableGridTab : ScrollableShopTab
 		// position.
 		minX = scrollingContainer.localPosition.x - (shopItems[lastPageStart].transform.localPosition.x + delta.x);
 		
-		// There are two fewer dots than columns. scrollToSurfer maps a column to a dot with the
+		// There are two fewer dots than columns. scrollToObject maps a column to a dot with the
 		// same offset.
 		createDots(totalColumns-2);
 	}
@@ -178,7 +178,7 @@ public class ScrollableGridTab : ScrollableShopTab
 				gameEngine.notifyFocusedItem(focusedElement.getItem());
 			}
 				
-				scrollToSurfer(newFocused);
+				scrollToObject(newFocused);
 		}
 			
 		gameEngine.playClick();
@@ -202,13 +202,13 @@ public class ScrollableGridTab : ScrollableShopTab
 				gameEngine.notifyFocusedItem(focusedElement.getItem());
 			}
 			
-			scrollToSurfer(newFocused);
+			scrollToObject(newFocused);
 		}
 			
 		gameEngine.playClick();
 	}
 	
-	protected override void scrollToSurfer(ShopUIObject obj)
+	protected override void scrollToObject(ShopUIObject obj)
 	{
 		// The container moves so that the object lines up with scrollingStart. The move is clamped
 		// to maxX so it cannot go past the first item.

@@ -29,11 +29,11 @@ public class ScrollableShopTab : ShopTab
 	protected float 				scrollFactor=2.0f;
 	protected float					alignSpeed = 30.0f;
 	
-	public GameObject getPlayerPrefabById(int srId)
+	public GameObject getPlayerPrefabById(int itemId)
 	{
 		for(int i=0;i<items.Length;i++)
 		{
-			if(items[i].itemId==srId)
+			if(items[i].itemId==itemId)
 			{
 				return items[i].playerPrefab;
 			}
@@ -42,14 +42,14 @@ public class ScrollableShopTab : ShopTab
 		return null;
 	}
 				
-	public void updateUnlocked(int surferId)
+	public void updateUnlocked(int itemId)
 	{
 		for(int i=0;i<shopItems.Count;i++)
 		{
-			if(shopItems[i].getItemId()==surferId)
+			if(shopItems[i].getItemId()==itemId)
 			{
 				shopItems[i].setUnlocked(true,false);
-				scrollToSurfer(shopItems[i]);
+				scrollToObject(shopItems[i]);
 				focusItem(shopItems[i]);
 				break;
 			}
@@ -64,16 +64,16 @@ public class ScrollableShopTab : ShopTab
 		
 		for(int i=0;i<items.Length;i++)
 		{
-			GameObject surfer = (GameObject)Object.Instantiate(itemDataPrefab,pos,Quaternion.identity);
-			surfer.transform.parent = scrollingContainer;
-			surfer.transform.localPosition = pos;
+			GameObject itemObject = (GameObject)Object.Instantiate(itemDataPrefab,pos,Quaternion.identity);
+			itemObject.transform.parent = scrollingContainer;
+			itemObject.transform.localPosition = pos;
 			
 			pos+=delta;
 			
-			ShopUIObject surfObject = surfer.GetComponent<ShopUIObject>();
-			surfObject.init(items[i],!gameEngine.isItemUnlocked(items[i]),currentItemId==items[i].itemId,shopScreen);	
+			ShopUIObject uiObject = itemObject.GetComponent<ShopUIObject>();
+			uiObject.init(items[i],!gameEngine.isItemUnlocked(items[i]),currentItemId==items[i].itemId,shopScreen);	
 			
-			shopItems.Add(surfObject);
+			shopItems.Add(uiObject);
 			ids.Add(items[i].itemId);
 		}
 		
@@ -83,11 +83,11 @@ public class ScrollableShopTab : ShopTab
 		minX = scrollingContainer.localPosition.x - shopItems[shopItems.Count-1].transform.localPosition.x;
 	}
 	
-	public ShopItem getItemById(int surferId)
+	public ShopItem getItemById(int itemId)
 	{
 		for(int i=0;i<items.Length;i++)
 		{
-			if(items[i].itemId==surferId)
+			if(items[i].itemId==itemId)
 			{
 				return items[i];
 			}
@@ -96,11 +96,11 @@ public class ScrollableShopTab : ShopTab
 		return null;
 	}
 	
-	protected ShopUIObject getSurferObject(int surferId)
+	protected ShopUIObject getUIObject(int itemId)
 	{
 		for(int i=0;i<shopItems.Count;i++)
 		{
-			if(shopItems[i].getItemId()==surferId)
+			if(shopItems[i].getItemId()==itemId)
 			{
 				return shopItems[i];
 			}
@@ -175,7 +175,7 @@ public class ScrollableShopTab : ShopTab
 				gameEngine.notifyFocusedItem(focusedElement.getItem());
 			}
 			
-			scrollToSurfer(newFocused);
+			scrollToObject(newFocused);
 		}
 		
 		gameEngine.playClick();
@@ -211,7 +211,7 @@ public class ScrollableShopTab : ShopTab
 				gameEngine.notifyFocusedItem(focusedElement.getItem());
 			}
 			
-			scrollToSurfer(newFocused);
+			scrollToObject(newFocused);
 		}
 
 		gameEngine.playClick();
@@ -220,18 +220,18 @@ public class ScrollableShopTab : ShopTab
 	protected void align()
 	{
 		checkFocus();
-		scrollToSurfer(focusedElement);
+		scrollToObject(focusedElement);
 	}
 	
-	protected override ShopUIObject scrollToItemById(int surferId)
+	protected override ShopUIObject scrollToItemById(int itemId)
 	{
-		ShopUIObject sfObj = getSurferObject(surferId);
-		scrollToSurfer(sfObj);
+		ShopUIObject uiObject = getUIObject(itemId);
+		scrollToObject(uiObject);
 		
-		return sfObj;
+		return uiObject;
 	}
 		
-	protected virtual void scrollToSurfer(ShopUIObject obj)
+	protected virtual void scrollToObject(ShopUIObject obj)
 	{
 		// The target is world x = 0, unlike the grid version, which uses scrollingStart.
 		float delta = -obj.transform.position.x;
@@ -248,8 +248,8 @@ public class ScrollableShopTab : ShopTab
 	
 	protected float checkFocus()
 	{
-		//find the surfer whose distance from the middle of the screen is the smallest
-		//surfer that is closest to the middle
+		//find the item whose distance from the middle of the screen is the smallest
+		//item that is closest to the middle
 		ShopUIObject closest = null;
 		//check the biggest distance possible - to fing the thing closest to the middle
 		float closestXDist = float.MaxValue;

@@ -10,11 +10,11 @@ public class ShopUIObject : MonoBehaviour
 	protected ShopItem item;
 	protected ShopScreen shopScreen;
 	
-	public virtual void init(ShopItem surf,bool locki,bool current,ShopScreen sh)
+	public virtual void init(ShopItem shopItem,bool locki,bool current,ShopScreen sh)
 	{
 		locked = locki;
 		shopScreen = sh;
-		item = surf;
+		item = shopItem;
 		// The ShopItem is reparented under this UI object and placed at modelLocation.
 		item.transform.parent = transform;
 		item.transform.localPosition = modelLocation.localPosition;
