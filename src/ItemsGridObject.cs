@@ -32,9 +32,9 @@ public class ItemsGridObject : ShopUIObject
 	}
 	
 	
-	public override void init(ShopItem shopItem, bool locki,bool current,ShopScreen sh)
+	public override void init(ShopItem shopItem, bool isLocked,bool current,ShopScreen sh)
 	{
-		base.init(shopItem,locki,current,sh);
+		base.init(shopItem,isLocked,current,sh);
 		
 		setSelected(current);
 	}

@@ -10,16 +10,16 @@ public class ShopUIObject : MonoBehaviour
 	protected ShopItem item;
 	protected ShopScreen shopScreen;
 	
-	public virtual void init(ShopItem shopItem,bool locki,bool current,ShopScreen sh)
+	public virtual void init(ShopItem shopItem,bool isLocked,bool current,ShopScreen sh)
 	{
-		locked = locki;
+		locked = isLocked;
 		shopScreen = sh;
 		item = shopItem;
 		// The ShopItem is reparented under this UI object and placed at modelLocation.
 		item.transform.parent = transform;
 		item.transform.localPosition = modelLocation.localPosition;
 		
-		item.setLocked(locki,sh);
+		item.setLocked(isLocked,sh);
 	}
 	
 	public ShopItem getItem()
@@ -32,10 +32,10 @@ public class ShopUIObject : MonoBehaviour
 		return !locked;
 	}
 	
-	public void refresh(bool locki)
+	public void refresh(bool isLocked)
 	{
-		locked = locki;
-		item.setLocked(locki,shopScreen);
+		locked = isLocked;
+		item.setLocked(isLocked,shopScreen);
 	}
 	
 	/// <summary>
